@@ -231,20 +231,20 @@ public bool objective_seen;
 	public void showADs()
 	{	
 		Debug.Log ("In show ads function");
-		int  iTemp2 = PlayerPrefs.GetInt ("Ads_GP");
-		if (iTemp2 == 0) {
+		int  nextAd = PlayerPrefs.GetInt ("Ads_GP");
+		if (nextAd == 0) {
 			AdsInitializerMainScript.showAdmobInter ();
 			PlayerPrefs.SetInt ("Ads_GP",1);
 			Debug.Log("Admob ad Played");
 			Analytics.CustomEvent ("ADMOB AD played");
 		}
-		else if (iTemp2 == 1) {
+		else if (nextAd == 1) {
 			AdsInitializerMainScript.showUnityAds ();
 			PlayerPrefs.SetInt ("Ads_GP",2);
 			Debug.Log("Unity Ad Played");
 			Analytics.CustomEvent ("UNITY AD played");
 		}
-		else if (iTemp2 == 2) {
+		else if (nextAd == 2) {
 			AdsInitializerMainScript.showChartBoostInterstitial ();
 			PlayerPrefs.SetInt ("Ads_GP", 0);
 			Debug.Log ("Chartboost Ad Played");
