@@ -122,8 +122,7 @@ public bool objective_seen;
 	}
 	public void show_levelFailed()
 	{
-		AudioListener ad = Camera.main.GetComponent<AudioListener> ();
-		ad.enabled = false;
+		Camera.main.GetComponent<AudioListener> ().enabled = false;
 
 		Analytics.CustomEvent ("LevelFailed No# " + selectedLevelPrefs);
 		LevelFailed.SetActive(true);
